@@ -37,8 +37,8 @@ public class HFX_Particles : HFX_AbstractEffect
     {
         if (system == null) return;
 
-        // When atHitPos is set, Hit does nothing.
-        if (atHitPos) return;
+        // When atHitPos is set, the system plays where the hit landed.
+        if (atHitPos) system.transform.position = hitPos;
 
         if (hfx.health > 0 && keepAlive)
         {

@@ -43,7 +43,9 @@ public class ReticleTarget : MonoBehaviour {
 	
 	void Update () {
 
- 
+		// Locked while the reticle's ray rests on a collider tagged targetTag.
+		Collider target = GetComponent<Reticle> ().hit.collider;
+		SetTargetLocked (target != null && target.CompareTag (targetTag));
 
 	}
 
