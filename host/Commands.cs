@@ -25,7 +25,7 @@ public static class Commands
                 case "tap": Input.PressButton("Tap"); break;
                 case "magnet": MagnetSensor.Pull(); break;
                 case "touch": OVRTouchpad.Queue(Enum.Parse<OVRTouchpad.TouchEvent>(arg, true)); break;
-                case "aim": Aim(arg); break;
+                case "aim": Aim(arg); return;
                 default: Console.WriteLine("error: unknown command: " + line.Trim()); return;
             }
             Engine.Frame();
@@ -37,12 +37,21 @@ public static class Commands
     }
 
     // Turns the head, both hands and both gun tips toward the first active object of that name
-    // (one still standing, if any: a shot duck stays active until it goes back to its pool).
+    // (one still standing, if any: a shot duck stays active until it goes back to its pool),
+    // runs one frame and points again, as a player keeps pointing at a moving target.
     public static void Aim(string name)
     {
         Transform[] found = Object.FindObjectsOfType<Transform>().Where(t => t.name == name).ToArray();
         Transform target = found.FirstOrDefault(t => { HFX_Base h = t.GetComponentInChildren<HFX_Base>(); return h == null || h.health > 0; })
             ?? found.FirstOrDefault() ?? throw new ArgumentException("no active object named " + name);
+        Point(target);
+        Engine.Frame();
+        Point(target);
+    }
+
+    static void Point(Transform target)
+    {
+        if (!target) return;
         Collider c = target.GetComponentInChildren<Collider>();
         Vector3 p = c != null ? c.bounds.center : target.position;
         if (Camera.main != null) Camera.main.transform.LookAt(p);

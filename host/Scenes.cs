@@ -292,7 +292,7 @@ public static class Scenes
         // Scenery beyond the ducks' circle: barrel, car with its explosion pool, roof, trees.
         GameObject barrel = Target("Barrel", "barrel", V(-16, 0, 8), 20, typeof(HFX_RadialDamage), typeof(ParticleSystem), typeof(HFX_PlayParticleEffect));
         barrel.GetComponent<HFX_PlayParticleEffect>().pSystem = barrel.GetComponent<ParticleSystem>();
-        GameObject car = Target("Car", "car", V(18, 0.5f, 0), 20, typeof(Rigidbody), typeof(HFX_RadialDamageBox), typeof(DG.Tweening.DOTweenAnimation), typeof(HFX_Tween), typeof(HFX_ParticlepoolRequest));
+        GameObject car = Target("Car", "car", V(18, 0.5f, 0), 100, typeof(Rigidbody), typeof(HFX_RadialDamageBox), typeof(DG.Tweening.DOTweenAnimation), typeof(HFX_Tween), typeof(HFX_ParticlepoolRequest));
         car.GetComponent<Rigidbody>().isKinematic = true;
         car.GetComponent<HFX_RadialDamageBox>().onlyDucks = 1 << DuckLayer;
         DG.Tweening.DOTweenAnimation anim = car.GetComponent<DG.Tweening.DOTweenAnimation>();
@@ -322,7 +322,7 @@ public static class Scenes
         Add<PointGraphic>(points).graphic = Txt("PointText", points.transform, default).transform;
         Add<ShowPoints>(Pool("ShowPoints", null, points, 5).gameObject);
         GameObject lev = Make("Leviathan", prefabs);
-        GameObject lb = Make("LeviathanBody", lev.transform, V(0, -3, 16), typeof(AudioSource), typeof(BoxCollider), typeof(HFX_Base), typeof(Leviathan), typeof(ResetHFX));
+        GameObject lb = Make("LeviathanBody", lev.transform, V(0, -3, 16), typeof(AudioSource), typeof(BoxCollider), typeof(HFX_Base), typeof(Leviathan), typeof(HFX_RoofKillCheck), typeof(ResetHFX));
         lb.tag = "leviathan";
         lb.GetComponent<BoxCollider>().size = V(2, 2, 2);
         lb.GetComponent<HFX_Base>().health = 20;
@@ -350,6 +350,8 @@ public static class Scenes
         mb.colors = new[] { new Color32(255, 0, 0, 255), new Color32(0, 255, 0, 255) };
         Add<TestParticleMaterialOffset>(Make("ParticleOffset", null, V(0, 10, 20), typeof(ParticleSystem), typeof(ParticleSystemRenderer))).matOffset = new Vector4(1, 1, 0, 0);
         Make("DoTweenExecutioner", null, default, typeof(DoTweenExecutioner));
-        Add<ComponentcommentExample>(Make("Debugger", null, default, typeof(DebuggerScript))).Object = player.gameObject;
+        GameObject dbg = Make("Debugger", null, default, typeof(DebuggerScript));
+        dbg.GetComponent<DebuggerScript>().b_PausePlayerOnSpacebar = true;
+        Add<ComponentcommentExample>(dbg).Object = player.gameObject;
     }
 }

@@ -29,6 +29,8 @@ public class MobileGunController : MonoBehaviour
         if ((Input.GetButton("Tap")&& !_tapped)|| Input.GetMouseButtonDown(0)){
             f_Fire();
         }
+        // Released: the next tap fires again.
+        if (!Input.GetButton("Tap")) _tapped = false;
     }
 
     private void f_MagnetPullFire()
