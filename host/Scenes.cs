@@ -144,8 +144,9 @@ public static class Scenes
         setup.gearVrSetup = Make("GearRig", st, default, typeof(SetGPUCPU));
         HandCollectorVive vive = New<HandCollectorVive>("ViveRig", st);
         setup.viveSetup = vive.gameObject;
-        vive.leftHand = Make("ViveHandLeft", Make("ViveControllerLeft", vive.transform, V(-0.25f, 1.2f, 0.3f)).transform).transform;
-        vive.rightHand = Make("ViveHandRight", Make("ViveControllerRight", vive.transform, V(0.25f, 1.2f, 0.3f)).transform).transform;
+        // Tracked controllers sit at the origin until tracking starts.
+        vive.leftHand = Make("ViveHandLeft", Make("ViveControllerLeft", vive.transform).transform).transform;
+        vive.rightHand = Make("ViveHandRight", Make("ViveControllerRight", vive.transform).transform).transform;
         setup.obj_FPS_CounterGear = Make("FPSCounterGear", st, V(-0.5f, 2.5f, 3), typeof(TextMesh), typeof(MeshRenderer), typeof(FPSDisplay));
         setup.obj_FPS_CounterCardboard = Make("FPSCounterCardboard", st, V(0.5f, 2.5f, 3), typeof(TextMesh), typeof(MeshRenderer), typeof(FPSDisplay));
         if (Platform == DeviceSetup.PLATFORM.GEAR && Object.FindObjectOfType<OVRTouchpadHelper>(true) == null)
@@ -206,6 +207,7 @@ public static class Scenes
         }
         gc.scoreStorage = hs;
         gc.obj_startPanel = Button<StartButton>("StartPanel", null, V(0, 1.5f, 3), V(2, 1, 0.1f)).gameObject;
+        gc.obj_startPanel.tag = "ReticleTarget"; // gazing at it fills the reticle's loader
         GameObject np = Make("NamePanel", null, V(0, 1.5f, 3), typeof(AudioSource));
         AudioSource menu = np.GetComponent<AudioSource>();
         gc.endScoreText = Txt("EndScore", np.transform, V(0, 0.9f, 0));
@@ -308,7 +310,9 @@ public static class Scenes
         GameObject roof = Target("Roof", "roof", V(0, 8, -18), 20, typeof(HFX_RoofKillCheck), typeof(HFX_TextureSwap), typeof(Animator), typeof(HFX_SetAnim));
         roof.GetComponent<HFX_SetAnim>().hitAnimTrigger = "Hit";
         roof.GetComponent<HFX_SetAnim>().resetAnimTrigger = "Reset";
-        Target("Tree1", "tree", V(-18, 1, -6), 20, typeof(TreeSaviourChecker));
+        HFX_Particles leaves = Target("Tree1", "tree", V(-18, 1, -6), 20, typeof(TreeSaviourChecker), typeof(HFX_Particles)).GetComponent<HFX_Particles>();
+        leaves.prefab = feathers;
+        leaves.atHitPos = true;
         Target("Tree2", "tree", V(-6, 1, -18), 20, typeof(TreeSaviourChecker), typeof(Rigidbody), typeof(HFX_RadialAsset)).GetComponent<Rigidbody>().isKinematic = true;
 
         // Round helpers: duck juice, points, leviathans, music, trailer panel, TV, fireworks, drawing and debug bits.

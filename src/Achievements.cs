@@ -53,9 +53,9 @@ public class Achievements : MonoBehaviour {
 	}
 
 	void Start(){
+		obj_cartridge.SetActive (false);
 		f_CheckAlreadyAchievedAchievements ();
 		GameController.getInstance ().onStopGame += f_ConfirmRoundStats;
-		obj_cartridge.SetActive (false);
 	}
 
 	public void f_AddStats(string _strKilledObj){

@@ -45,6 +45,7 @@ public class HFX_PhysicsController : HFX_AbstractEffect
 	
 	public override void Reset()
 	{
+		GetComponent<Rigidbody>().isKinematic = true;
 	}
 
 	#endregion

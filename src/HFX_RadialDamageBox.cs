@@ -70,6 +70,7 @@ public class HFX_RadialDamageBox : HFX_AbstractEffect
         // Negating the Atan2 angle turns local X outward from the centre, so the box's first size
         // axis lies along the radius. Its centre height puts its base at y = 0.
         Collider[] col = Physics.OverlapBox(boxCenter, boxSize * 0.5f, boxRot, onlyDucks);
+        Achievements.Instance.f_AddExplosionStats(gameObject.tag, col.Length);
 
         Logger.Log("Ducks exploded with " + gameObject.name + " :" + col.Length);
         for (int i = 0; i < col.Length; i++) {

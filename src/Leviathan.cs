@@ -47,6 +47,7 @@ public class Leviathan : MonoBehaviour
         audioSource.Stop();
         transform.DOKill();
         CancelInvoke("GoDown");
+        transform.DOMoveY(hideHeight, 0);
 
         SendToPool();
     }

@@ -33,6 +33,12 @@ public class MobileGunController : MonoBehaviour
         if (!Input.GetButton("Tap")) _tapped = false;
     }
 
+    private void OnDestroy()
+    {
+        // The magnet's event outlives the scene: a reloaded "Game" must not fire these guns.
+        MagnetSensor.OnCardboardTrigger -= f_MagnetPullFire;
+    }
+
     private void f_MagnetPullFire()
     {
         f_Fire();

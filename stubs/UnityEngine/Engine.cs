@@ -34,7 +34,7 @@ namespace UnityEngine
         internal static List<Coroutine> routines = new List<Coroutine>();
         static List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
         static Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
-        static Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static int? pendingScene;
 
         public static int Exceptions;
@@ -148,7 +148,7 @@ namespace UnityEngine
 
         static MethodInfo Find(Type type, string name)
         {
-            string key = type.FullName + ":" + name;
+            (Type, string) key = (type, name);
             MethodInfo m;
             if (messages.TryGetValue(key, out m)) return m;
             for (Type t = type; m == null && t != typeof(MonoBehaviour); t = t.BaseType)

@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class MendTests : Play
+{
+    [Fact]
+    public void ParticlesMeantForTheHitPointPlayThere()
+    {
+        Load(3);
+        Do("aim Tree1", "click");
+        ParticleSystem leaves = Obj("Tree1").GetComponentInChildren<ParticleSystem>();
+        Assert.Equal(1, leaves.plays);
+        Assert.Equal(-17f, leaves.transform.position.x, 1);
+    }
+
+    [Fact]
+    public void TapsAndMagnetFireOncePerPressAfterGameReloads()
+    {
+        Load(3);
+        Do("key S", "aim Confirm", "click", "wait 2");
+        StringWriter log = new StringWriter();
+        TextWriter was = Console.Out;
+        Console.SetOut(log);
+        Do("magnet", "wait 0.2", "tap", "wait 0.2", "tap");
+        Console.SetOut(was);
+        Assert.Single(Regex.Matches(log.ToString(), "recieved request from Magnetsensor"));
+        Assert.Equal((2, 1), (Get<AudioSource>("LeftGun").plays, Get<AudioSource>("RightGun").plays));
+    }
+}
