@@ -9,7 +9,7 @@ namespace DG.Tweening
 
     public enum Ease { OutQuad, Linear, InExpo, OutExpo, OutBounce }
 
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast, WorldAxisAdd, LocalAxisAdd }
 
     [Flags]
     public enum AxisConstraint { None = 0, X = 2, Y = 4, Z = 8, W = 16 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's audio, particle, rendering, camera, animator and UI components (UnityEngine): they keep what the scripts set, for reading back.
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -42,21 +41,9 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        Material shared;
-        // Renderers that made 'shared' their own copy; kept outside the fields, so a copied renderer makes its own again.
-        static readonly ConditionalWeakTable<Renderer, Material> owned = new ConditionalWeakTable<Renderer, Material>();
-
-        public Material sharedMaterial { get => shared; set { shared = value; owned.Remove(this); } }
-
-        public Material material
-        {
-            get
-            {
-                if (!owned.TryGetValue(this, out _)) owned.AddOrUpdate(this, shared = shared != null ? new Material(shared) : new Material());
-                return shared;
-            }
-            set { shared = value; owned.AddOrUpdate(this, value); }
-        }
+        Material own;
+        // The renderer's own material, made on first read.
+        public Material material { get { return own ?? (own = new Material()); } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -72,8 +59,6 @@ namespace UnityEngine
             if (index >= positions.Length) Array.Resize(ref positions, index + 1);
             positions[index] = position;
         }
-
-        public Vector3 GetPosition(int index) => positions[index];
     }
 
     public class TextMesh : Component { public string text; }
@@ -85,23 +70,11 @@ namespace UnityEngine
         Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
         Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
-        public Material() { }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            colors = new Dictionary<string, Color>(source.colors);
-            floats = new Dictionary<string, float>(source.floats);
-            vectors = new Dictionary<string, Vector4>(source.vectors);
-            offsets = new Dictionary<string, Vector2>(source.offsets);
-        }
-
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Color GetColor(string name) => colors.GetValueOrDefault(name);
         public void SetColor(string name, Color value) => colors[name] = value;
         public float GetFloat(string name) => floats.GetValueOrDefault(name);
         public void SetFloat(string name, float value) => floats[name] = value;
-        public Vector4 GetVector(string name) => vectors.GetValueOrDefault(name);
         public void SetVector(string name, Vector4 value) => vectors[name] = value;
         public Vector2 GetTextureOffset(string name) => offsets.GetValueOrDefault(name);
         public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;

@@ -59,7 +59,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -143,7 +142,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public bool CompareTag(string t) { return gameObject.tag == t; }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
@@ -189,7 +187,6 @@ namespace UnityEngine
         {
             Engine.invokes.RemoveAll(c => c.owner == (object)this && c.method == methodName && (c.done = true));
         }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(c => c.owner == (object)this && c.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -198,7 +195,6 @@ namespace UnityEngine
             Engine.Step(c);
             return c;
         }
-        public void StopAllCoroutines() { foreach (Coroutine c in Engine.routines) if (c.owner == (object)this) c.done = true; }
     }
 
     public class YieldInstruction { }

@@ -32,7 +32,6 @@ namespace UnityEngine
     {
         public static int BreakRequests;
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Console.Error.WriteLine(message);
         public static void Break() => BreakRequests++;
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default) { }
@@ -93,10 +92,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
-        public static bool HasKey(string key) => Prefs.ContainsKey(key);
         public static void DeleteKey(string key) { Prefs.Remove(key); Write(); }
-        public static void DeleteAll() { Prefs.Clear(); Write(); }
-        public static void Save() { }
 
         // Called by Engine.Reset: the next read loads again from the (possibly changed) folder.
         internal static void ResetCache() => cache = null;

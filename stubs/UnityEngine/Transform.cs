@@ -29,14 +29,11 @@ namespace UnityEngine
             if (was != gameObject.activeInHierarchy) Engine.Activation(gameObject, !was);
         }
 
-        public int childCount { get { return kids.Count; } }
         public Transform GetChild(int index) { return kids[index]; }
-        public Transform Find(string n) { return kids.Find(k => k.name == n); }
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
-        public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -52,7 +49,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 v)
         {
