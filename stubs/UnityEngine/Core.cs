@@ -182,9 +182,9 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.Call { owner = this, method = methodName, at = Engine.now + time, rate = repeatRate });
         }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(c => c.owner == (object)this && (c.done = true)); }
         public void CancelInvoke(string methodName)
         {
+            // Marked done too, so a frame already holding the call in its snapshot skips it.
             Engine.invokes.RemoveAll(c => c.owner == (object)this && c.method == methodName && (c.done = true));
         }
 
