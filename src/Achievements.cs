@@ -162,7 +162,7 @@ public class Achievements : MonoBehaviour {
 			}
 		}
 
-		if (i_currentObjective < 13) {
+		if (i_currentObjective < a_achievements.Length) {
 			FaxMachine.Instance.f_PrintObjective (a_achievements [i_currentObjective].s_description);
 		}
 

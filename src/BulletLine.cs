@@ -11,7 +11,7 @@ public class BulletLine : MonoBehaviour
     {
         startPos = transform.position;
         line = GetComponent<LineRenderer>();
-        transform.position = transform.forward.normalized * dist;
+        transform.position = startPos + transform.forward.normalized * dist;
         line.SetPosition(0, startPos);
         line.SetPosition(1, transform.position);
         line.enabled = true;

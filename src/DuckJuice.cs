@@ -33,6 +33,7 @@ public class DuckJuice : MonoBehaviour {
     public void ResetJuice()
     {
         CancelInvoke("UpdateJuice");
+        GameScore.getInstance().onAddScore -= AddJuice;
         currentDuckJuice = 0;
         // Called once more after cancelling so the bar tweens back to empty.
         UpdateJuice();

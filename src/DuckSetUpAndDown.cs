@@ -34,6 +34,6 @@ public class DuckSetUpAndDown : MonoBehaviour
 
     public void StopUpAndDownAnim()
     {
-        DOTween.Kill("DuckSetUpAndDown");
+        transform.DOKill();
     }
 }

@@ -37,5 +37,6 @@ public class GameScore : MonoBehaviour
     public void f_ResetScore()
     {
         score = 0;
+        scoreText.text = score.ToString().PadLeft(6, '0');
     }
 }

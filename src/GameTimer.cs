@@ -22,6 +22,7 @@ public class GameTimer : MonoBehaviour
     {
         _instance = this;
         GameController.getInstance().onStartGame += StartGame;
+        GameController.getInstance().onStopGame += () => { CancelInvoke("StopGame"); CancelInvoke("DoFireball"); };
     }
 
     public void StartGame()

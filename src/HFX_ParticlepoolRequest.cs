@@ -12,7 +12,7 @@ public class HFX_ParticlepoolRequest : HFX_AbstractEffect {
 	/// Looks up the named pool object once; Hit relies on the result.
 	/// </summary>
 	void Start(){
-		if (GameObject.Find(str_nameOfPool).GetComponent<ParticlePool>()!=null){
+		if (GameObject.Find(str_nameOfPool) != null && GameObject.Find(str_nameOfPool).GetComponent<ParticlePool>()!=null){
 			scr_particlepool = GameObject.Find(str_nameOfPool).GetComponent<ParticlePool>();
 		}else{
 			Logger.Log("Could not find particle pool");
@@ -29,7 +29,7 @@ public class HFX_ParticlepoolRequest : HFX_AbstractEffect {
 		if (bool_parentUnderThisObj){
 			obj_GameObjectToPass = gameObject;
 		}
-		if (hfx.health < healthTresshold)
+		if (hfx.health < healthTresshold && scr_particlepool != null)
 		{
 			scr_particlepool.SpawnObject(gameObject.transform.position, fl_scale, fl_duration, obj_GameObjectToPass);
 		}

@@ -39,7 +39,7 @@ public class HFX_RadialDamage : HFX_AbstractEffect
 
     /// <summary>
     /// Records the explosion stat with the list count before anything is hit. Each listed object
-    /// with an HFX_Base is then hit for 100 from this object's position.
+    /// with an HFX_Base is then hit for this.damage from this object's position.
     /// </summary>
     public override void Hit(float damage, Vector3 hitPos)
     {
@@ -51,7 +51,7 @@ public class HFX_RadialDamage : HFX_AbstractEffect
             Logger.Log ("Hitting the ducks");
             if (obj.GetComponent<HFX_Base>() != null)
             {
-                obj.GetComponent<HFX_Base>().DoHit(100, gameObject.transform.position);
+                obj.GetComponent<HFX_Base>().DoHit(this.damage, gameObject.transform.position);
             }
             else
             {

@@ -78,7 +78,7 @@ public class HFX_RadialDamageBox : HFX_AbstractEffect
             // hfx is this object's own base, so the source is never hit by itself.
             if (hfxOther != null && hfxOther != hfx) {
                 Vector3 closestHit = col[i].ClosestPointOnBounds(hfx.transform.position);
-                hfxOther.DoHit(10f, closestHit);
+                hfxOther.DoHit(this.damage, closestHit);
             }
         }
 

@@ -9,11 +9,11 @@ public class HandCollectorVive : MonoBehaviour
     // Use this for initialization
     void Start() {
         gunLeft.parent = leftHand;
-        gunLeft.position = Vector3.zero;
-        gunLeft.rotation = Quaternion.Euler(45, 0, 0);
+        gunLeft.localPosition = Vector3.zero;
+        gunLeft.localRotation = Quaternion.Euler(45, 0, 0);
 
         gunRight.parent = rightHand;
-        gunRight.position = Vector3.zero;
-        gunRight.rotation = Quaternion.Euler(45, 0, 0);
+        gunRight.localPosition = Vector3.zero;
+        gunRight.localRotation = Quaternion.Euler(45, 0, 0);
     }
 }

@@ -23,6 +23,10 @@ public class Instruction : MonoBehaviour {
 
 	}
 
+	void OnDestroy(){
+		MagnetSensor.OnCardboardTrigger -= new MagnetSensor.CardboardTrigger(f_MagnetPullStart);
+	}
+
 	void f_MagnetPullStart(){
 		if (!b_startTriggered) {
 			StartCoroutine (c_FadeOut ());

@@ -50,18 +50,19 @@ public class ParticlePool : MonoBehaviour
 
         pooledObjects[i_currentInPool].GetComponent<ParticleSystem>().Play();
         Logger.Log("Playing particle effect");
-        DOVirtual.DelayedCall(timeActive, StopSystem);
+        int i_spawned = i_currentInPool;
+        DOVirtual.DelayedCall(timeActive, () => StopSystem(i_spawned));
     }
 
-    void StopSystem()
+    void StopSystem(int i_spawned)
     {
-        pooledObjects[i_currentInPool].GetComponent<ParticleSystem>().Stop();
-        DOVirtual.DelayedCall(2, ResetParticle);
+        pooledObjects[i_spawned].GetComponent<ParticleSystem>().Stop();
+        DOVirtual.DelayedCall(2, () => ResetParticle(i_spawned));
     }
 
-    void ResetParticle()
+    void ResetParticle(int i_spawned)
     {
-        pooledObjects[i_currentInPool].transform.localPosition = new Vector3(1000, 1000, 1000);
-        pooledObjects[i_currentInPool].transform.parent = gameObject.transform;
+        pooledObjects[i_spawned].transform.localPosition = new Vector3(1000, 1000, 1000);
+        pooledObjects[i_spawned].transform.parent = gameObject.transform;
     }
 }

@@ -89,7 +89,7 @@ public class PointGraphic : MonoBehaviour
 		else
 			graphic.GetComponent<TextMesh>().text = "+" + score;
 
-		Vector3 p = (transform.position + new Vector3(0,moveOffset * transform.localScale.x,0)) + graphic.position;
+		Vector3 p = (transform.position + new Vector3(0,moveOffset * transform.localScale.x,0));
 		graphic.DOMove(p,duration);
 		graphic.GetComponent<TextMesh>().GetComponent<Renderer>().material.DOFade(0,0);
 

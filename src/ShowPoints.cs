@@ -16,7 +16,7 @@ public class ShowPoints : MonoBehaviour
 	ObjectPool pool;
 	
 	// Use this for initialization
-	void Start ()
+	void Awake ()
 	{
 		_instance = this;
 		

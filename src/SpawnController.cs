@@ -86,7 +86,7 @@ public class SpawnController : MonoBehaviour
 	{
 		totalCap = baseCap + skillCap;
 		//to end the game faster, we increase the cap through a tween
-		DOTween.To(x => baseCap = x,baseCap,baseCapMax,GameTimer.getInstance().GetTotalGameTime * 0.9f).SetEase(Ease.Linear);
+		DOTween.To(x => baseCap = x,baseCap,baseCapMax,GameTimer.getInstance().GetTotalGameTime * 0.9f).SetEase(Ease.Linear).SetId("SpawnDucks");
 		SpawnDuck();
 		Logger.Log("Spawning Ducks...");
 	}

@@ -18,6 +18,10 @@ public class Splashscreen2Duck : MonoBehaviour {
 
 	}
 
+	void OnDestroy(){
+		MagnetSensor.OnCardboardTrigger -= new MagnetSensor.CardboardTrigger(f_MagnetPullStart);
+	}
+
 	void f_MagnetPullStart(){
 		if (!b_startTriggered) {
 			StartCoroutine (c_FadeOut ());

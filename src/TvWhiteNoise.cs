@@ -27,7 +27,12 @@ public class TvWhiteNoise : MonoBehaviour
 		newOffset.y = Random.Range(newOffset.y - maxChange, newOffset.y + maxChange);
 
 		GetComponent<Renderer> ().material.DOOffset (newOffset, 0.05f);
-		DOVirtual.DelayedCall(Random.Range(minDelay,maxDelay),ShakeOffset);
+		DOVirtual.DelayedCall(Random.Range(minDelay,maxDelay),ShakeOffset).SetId(this);
+	}
+
+	void OnDestroy()
+	{
+		DOTween.Kill(this);
 	}
 
 }

@@ -47,6 +47,8 @@ public class OtherJobTests : Play
         Assert.Equal(4, Engine.ActiveScene);
         Do("wait 0.2");
         Assert.Equal(3, Engine.ActiveScene);
+        Do("magnet");
+        Assert.Equal(1, Get<AudioSource>("LeftGun").plays);
     }
 
     [Fact]
@@ -94,12 +96,17 @@ public class OtherJobTests : Play
     [Fact]
     public void J3_ViveRigMountsGunsInHands()
     {
-        Load(3, DeviceSetup.PLATFORM.VIVE);
+        Scenes.Platform = DeviceSetup.PLATFORM.VIVE;
+        Engine.LoadScene(3);
+        Transform gun = Obj("LeftGun").transform, hand = Obj("ViveHandLeft").transform;
+        hand.parent.position = new Vector3(-0.3f, 1.1f, 0.4f); // tracked before the first frame
+        hand.parent.rotation = Quaternion.Euler(0, 30, 0);
+        Engine.Frame();
         Assert.True(Obj("ViveRig").activeInHierarchy);
         Assert.False(Obj("CardboardRig").activeInHierarchy || Obj("GearRig").activeInHierarchy);
-        Transform gun = Obj("LeftGun").transform, hand = Obj("ViveHandLeft").transform;
         Assert.Same(hand, gun.parent);
         Assert.True(gun.position == hand.position);
+        Assert.True(gun.rotation == hand.rotation * Quaternion.Euler(45, 0, 0));
     }
 
     [Fact]

@@ -27,6 +27,8 @@ public class RoundRuleTests : RoundPlay
         Assert.Equal(10, Spawned());
         Assert.Equal(1f, spawner.spawnInterval, 3);
         spawner.StopGame();
+        Do("wait 1");
+        Assert.Equal(10f, Field<float>(spawner, "baseCap"));
         Random.InitState(14); // first value 0.04, under the 8% boss chance
         spawner.StartGame();
         Assert.Equal(1, spawner.pools[2].GetActiveCount());
@@ -84,7 +86,10 @@ public class RoundRuleTests : RoundPlay
     public void JuiceFillsInWholeUnitsNeedsMoreThanTheCostAndStopsAtTheMax()
     {
         Load(3);
-        GameController.getInstance().StartGame();
+        GameController game = GameController.getInstance();
+        game.StartGame();
+        game.StopGame();
+        game.StartGame();
         DuckJuice juice = Get<DuckJuice>();
         GameScore score = GameScore.getInstance();
         score.AddToScore(249);
@@ -146,8 +151,10 @@ public class RoundRuleTests : RoundPlay
             b.transform.position = p;
             return b;
         }).ToArray();
-        Get<HFX_RadialDamageBox>("Car").Hit(20, Obj("Car").transform.position);
-        Assert.Equal(new[] { 10f, 20f, 20f }, ducks.Select(d => d.health));
+        HFX_RadialDamageBox car = Get<HFX_RadialDamageBox>("Car");
+        car.damage = 15;
+        car.Hit(20, Obj("Car").transform.position);
+        Assert.Equal(new[] { 5f, 20f, 20f }, ducks.Select(d => d.health));
     }
 
     [Fact]

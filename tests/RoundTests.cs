@@ -30,6 +30,7 @@ public class RoundTests : RoundPlay
         Do("wait 0.5", "aim Fireworks", "click");
         GameObject bullet = Obj("LeftBullets").transform.GetChild(0).gameObject;
         Assert.True(bullet.activeSelf);
+        Assert.Equal(60f, Vector3.Distance(bullet.transform.position, Obj("LeftTip").transform.position), 3);
         Assert.Equal("shot", Get<AudioSource>("LeftGun").lastOneShot.name);
         Do("magnet", "wait 0.12");
         Assert.True(bullet.activeSelf);
@@ -79,6 +80,12 @@ public class RoundTests : RoundPlay
         Assert.True(duck.position.y > y);
         Assert.NotEqual(sa, set.eulerAngles.y);
         Assert.NotEqual(sy, sd.localPosition.y);
+        Do("aim SetDuck1", "click", "wait 0.1");
+        float shot = Obj("SetDuck1").transform.localPosition.y;
+        sy = sd.localPosition.y;
+        Do("wait 0.5");
+        Assert.Equal(shot, Obj("SetDuck1").transform.localPosition.y);
+        Assert.NotEqual(sy, sd.localPosition.y);
     }
 
     [Fact]
@@ -88,13 +95,16 @@ public class RoundTests : RoundPlay
         Do("aim DuckA(Clone)", "click");
         HFX_Base body = Obj("SpawnerPool").transform.GetChild(0).GetComponentInChildren<HFX_Base>();
         Assert.Contains("PointText: +100", Shown());
+        Transform point = Object.FindObjectOfType<PointGraphic>().graphic;
         Assert.Equal(100, GameScore.getInstance().GetScore());
         Assert.Equal("hit", body.GetComponent<AudioSource>().lastOneShot.name);
         Assert.Equal(1, body.GetComponentInChildren<ParticleSystem>().plays);
         Assert.False(body.body.isKinematic);
         Assert.Equal(1, Stat("duckKilledThisRound"));
         Assert.Equal(0.1f, Field<float>(SpawnController.getInstance(), "skillCap"), 3);
-        Do("wait 5.1");
+        Do("wait 1.4");
+        Assert.True(Vector3.Distance(point.position, point.parent.position) < 0.1f, "the points float at the duck");
+        Do("wait 3.7");
         Assert.False(body.transform.parent.gameObject.activeSelf);
         Assert.Equal(20f, body.health);
         Get<ObjectPool>("SpawnerPool").GetPooledObject().SetActive(true);
@@ -118,10 +128,14 @@ public class RoundTests : RoundPlay
         HFX_Base near = other.GetComponentInChildren<HFX_Base>();
         near.transform.position = new Vector3(12, 3, 0);
         Do("wait 0.1", "aim Car", "click", "wait 0.5");
-        Assert.Equal(10f, near.health);
+        Assert.True(near.health <= 0, "the car's blast deals its damage");
         Assert.Equal(1, Object.FindObjectsOfType<ParticleSystem>().Where(p => p.name == "Explosion(Clone)").Sum(p => p.plays));
         Assert.Equal(2.5f, Obj("Car").transform.position.y, 1);
         Assert.True(Stat("ducksKilledWithCar") == 1, "the car records its blast");
+        Get<HFX_Base>("Car").DoHit(20, default);
+        Do("wait 0.6");
+        ParticleSystem[] blasts = Object.FindObjectsOfType<ParticleSystem>().Where(p => p.name == "Explosion(Clone)").ToArray();
+        Assert.Equal(new[] { false, false, true }, blasts.Select(p => p.isPlaying));
     }
 
     [Fact]
@@ -191,6 +205,10 @@ public class RoundTests : RoundPlay
         Assert.Equal(0, Spawned());
         Assert.Equal(rises, Object.FindObjectsOfType<Leviathan>(true).Sum(l => l.audioSource.plays));
         Assert.Equal(0f, Obj("TrailerPanel").transform.eulerAngles.z, 1);
+        Load(3);
+        Do("aim StartPanel", "click", "wait 2.1", "key S", "wait 88");
+        Assert.False(Obj("EndFireBall").activeSelf);
+        Assert.Equal(1, Get<GameMusicSwitch>().menuMusic.plays);
     }
 
     [Fact]

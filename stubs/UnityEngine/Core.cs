@@ -190,6 +190,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
+            if (destroyed) throw new NullReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
             Coroutine c = new Coroutine { owner = this, routine = routine };
             Engine.routines.Add(c);
             Engine.Step(c);

@@ -9,8 +9,12 @@ public class MagnetSensor : MonoBehaviour
     // Static, so subscribers stay from scene to scene, as on the device.
     public static event CardboardTrigger OnCardboardTrigger;
 
-    // Stand-in's own: the host pulls the magnet.
-    public static void Pull() => OnCardboardTrigger?.Invoke();
+    // Stand-in's own: the host pulls the magnet. A handler's exception is reported as the device's Update would.
+    public static void Pull()
+    {
+        try { OnCardboardTrigger?.Invoke(); }
+        catch (Exception e) { Engine.Report(e); }
+    }
 
     internal static void ResetStatics() => OnCardboardTrigger = null;
 }
