@@ -129,12 +129,12 @@ public class RoundTests : RoundPlay
         near.transform.position = new Vector3(12, 3, 0);
         Do("wait 0.1", "aim Car", "click", "wait 0.5");
         Assert.True(near.health <= 0, "the car's blast deals its damage");
-        Assert.Equal(1, Object.FindObjectsOfType<ParticleSystem>().Where(p => p.name == "Explosion(Clone)").Sum(p => p.plays));
+        ParticleSystem[] blasts = Object.FindObjectsOfType<ParticleSystem>().Where(p => p.name == "Explosion(Clone)").ToArray();
+        Assert.Equal(1, blasts.Sum(p => p.plays));
         Assert.Equal(2.5f, Obj("Car").transform.position.y, 1);
         Assert.True(Stat("ducksKilledWithCar") == 1, "the car records its blast");
         Get<HFX_Base>("Car").DoHit(20, default);
         Do("wait 0.6");
-        ParticleSystem[] blasts = Object.FindObjectsOfType<ParticleSystem>().Where(p => p.name == "Explosion(Clone)").ToArray();
         Assert.Equal(new[] { false, false, true }, blasts.Select(p => p.isPlaying));
     }
 
