@@ -114,6 +114,6 @@ public class GameController : MonoBehaviour
 
     public void UpdateName()
     {
-        ident = string.Empty + letter1.text + letter2.text + letter3.text;
+        ident = letter1.text + letter2.text + letter3.text;
     }
 }

@@ -22,7 +22,7 @@ public class HFX_Particles : HFX_AbstractEffect
     /// </summary>
     void Awake()
     {
-        GameObject obj = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+        GameObject obj = Instantiate(prefab, transform.position, transform.rotation);
         obj.transform.parent = transform;
         obj.transform.localPosition = localPos;
         obj.transform.localScale *= scale;

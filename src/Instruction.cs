@@ -47,7 +47,7 @@ public class Instruction : MonoBehaviour {
 	}
 
 	IEnumerator c_FadeOut(){
-		DG.Tweening.DOTween.KillAll();
+		DOTween.KillAll();
 		img_cardboard.DOFade (0f, f_fadeOutTime);
 		txt_instructionText.DOFade (0f, f_fadeOutTime);
 		yield return new WaitForSeconds(f_fadeOutTime);

@@ -59,7 +59,7 @@ public class ObjectPool : MonoBehaviour
 		pooledObjects = new List<GameObject>();
 		for(int i = pooledObjects.Count; i < pooledAmount; i++)
 		{
-			GameObject obj = (GameObject) Instantiate(pooledObject);
+			GameObject obj = Instantiate(pooledObject);
 			obj.transform.parent = transform;
 			obj.SetActive(false);
 			pooledObjects.Add(obj);
@@ -141,7 +141,7 @@ public class ObjectPool : MonoBehaviour
 
 		if(willGrow) //if it runs out, give another
 		{
-			GameObject obj = (GameObject)Instantiate(pooledObject);
+			GameObject obj = Instantiate(pooledObject);
 			pooledObjects.Add(obj);
 			return obj;
 		}

@@ -40,7 +40,7 @@ public class Splashscreen2Duck : MonoBehaviour {
 	}
 
 	IEnumerator c_FadeOut(){
-		DG.Tweening.DOTween.KillAll();
+		DOTween.KillAll();
 		img_Fader.DOFade (1f, f_fadeOutTime);
 		yield return new WaitForSeconds (f_fadeOutTime);
 		SceneManager.LoadScene(3);
