@@ -41,8 +41,7 @@ public class Achievements : MonoBehaviour {
 			{
 				// Falls back to the object named "AchievementSystem" the first time this is read,
 				// since nothing else sets _instance.
-				Achievements instance = GameObject.Find("AchievementSystem").GetComponent<Achievements>();
-				_instance = instance;
+				_instance = GameObject.Find("AchievementSystem").GetComponent<Achievements>();
 				return _instance;
 			}
 			else

@@ -26,8 +26,7 @@ public class DeviceSetup : MonoBehaviour {
 		{
 			if (_instance == null)
 			{
-				DeviceSetup instance = GameObject.Find("SETUP").GetComponent<DeviceSetup>();
-				_instance = instance;
+				_instance = GameObject.Find("SETUP").GetComponent<DeviceSetup>();
 				return _instance;
 			}
 			else

@@ -6,7 +6,6 @@ public class LeviathanPool : MonoBehaviour
 
     public float minDelay;
     public float maxDelay;
-    private float nextDelay;
 
 
     void Start()
@@ -30,7 +29,6 @@ public class LeviathanPool : MonoBehaviour
 
     float CalcNextDelay()
     {
-        nextDelay = Random.Range(minDelay, maxDelay);
-        return nextDelay;
+        return Random.Range(minDelay, maxDelay);
     }
 }

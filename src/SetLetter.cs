@@ -45,8 +45,6 @@ public class SetLetter : MonoBehaviour {
 	// into a string.
 	private void CommitLetter () {
 		menuAudio.PlayOneShot (letterSound);
-		char tempChar = System.Convert.ToChar (currentLetterValue); // Converts and ASCII-value to the according character
-		string tempString = tempChar.ToString ();
-		GetComponent<TextMesh> ().text = tempString;
+		GetComponent<TextMesh> ().text = System.Convert.ToChar (currentLetterValue).ToString (); // Converts and ASCII-value to the according character
 	}
 }

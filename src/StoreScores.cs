@@ -23,15 +23,9 @@ public class StoreScores : MonoBehaviour
 		                  "___ 0\r\n___ 0\r\n___ 0\r\n___ 0\r\n___ 0\r\n___ 0\r\n___ 0\r\n___ 0\r\n___ 0\r\n___ 0\r\n___ 0");
 		}
 
-		StreamReader reader = File.OpenText(filepath);
-
-		string[] temparray = File.ReadAllLines (filepath);
-
-		foreach (string line in temparray) {
+		foreach (string line in File.ReadAllLines (filepath)) {
 			fileLines.Add (line);
 		}
-
-		reader.Close ();
 
 		ProcessScoreLine ();
 	}
