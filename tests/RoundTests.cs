@@ -24,7 +24,7 @@ public abstract class RoundPlay : Play
 public class RoundTests : RoundPlay
 {
     [Fact]
-    public void J4_FiringTakesTurnsShowsTheBulletLineAndCountsMisses()
+    public void FiringTakesTurnsShowsTheBulletLineAndCountsMisses()
     {
         Load(3);
         Do("wait 0.5", "aim Fireworks", "click");
@@ -44,7 +44,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J5_ShootingTheStartPanelStartsTheRoundOnceAndHidesThePanel()
+    public void ShootingTheStartPanelStartsTheRoundOnceAndHidesThePanel()
     {
         Load(3);
         GameMusicSwitch music = Get<GameMusicSwitch>();
@@ -63,7 +63,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J6_DucksCircleClimbAndFaceTheirWaySetsTurnAndBobSpawnersFill()
+    public void DucksCircleClimbAndFaceTheirWaySetsTurnAndBobSpawnersFill()
     {
         Load(3);
         Assert.True(Obj("SpawnerPool").transform.GetChild(0).gameObject.activeSelf);
@@ -89,7 +89,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J7_ShotDuckScoresFallsCountsAndFliesAgainFromThePool()
+    public void ShotDuckScoresFallsCountsAndFliesAgainFromThePool()
     {
         Load(3);
         Do("aim DuckA(Clone)", "click");
@@ -113,7 +113,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J8_BarrelAndCarBlowUpTheDucksAroundThemAndRecordTheirBlasts()
+    public void BarrelAndCarBlowUpTheDucksAroundThemAndRecordTheirBlasts()
     {
         Load(3);
         HFX_Base duck = Obj("SpawnerPool").transform.GetChild(0).GetComponentInChildren<HFX_Base>();
@@ -139,7 +139,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J9_LeviathansRiseSinkAfterFourSecondsAndHideWhenShot()
+    public void LeviathansRiseSinkAfterFourSecondsAndHideWhenShot()
     {
         Load(3);
         Do("wait 5", "aim StartPanel", "click", "wait 1");
@@ -160,7 +160,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J10_ScoreShowsAsSixDigitsAndAsScoreLine()
+    public void ScoreShowsAsSixDigitsAndAsScoreLine()
     {
         Load(3);
         Do("aim StartPanel", "click", "wait 2.1", "aim SetDuck0", "click");
@@ -170,7 +170,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J11_JuiceFillsFromScoreDropsTheBarrelAndEmptiesAtTheEnd()
+    public void JuiceFillsFromScoreDropsTheBarrelAndEmptiesAtTheEnd()
     {
         Load(3);
         DuckJuice juice = Get<DuckJuice>();
@@ -185,7 +185,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J12_RoundEndsWithTheFireballThenTheNamePanelAndStopsEverything()
+    public void RoundEndsWithTheFireballThenTheNamePanelAndStopsEverything()
     {
         Load(3);
         GameMusicSwitch music = Get<GameMusicSwitch>();
@@ -212,7 +212,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J13_ConfirmedNameIsOnTheBoardAfterTheReloadAndKeyUClearsIt()
+    public void ConfirmedNameIsOnTheBoardAfterTheReloadAndKeyUClearsIt()
     {
         Load(3);
         Assert.Contains("HSName9: AAA", Shown());
@@ -228,7 +228,7 @@ public class RoundTests : RoundPlay
     }
 
     [Fact]
-    public void J15_RoundEndScoresTheCurrentObjectiveRevealsItsMedalAndFaxesCompletion()
+    public void RoundEndScoresTheCurrentObjectiveRevealsItsMedalAndFaxesCompletion()
     {
         PlayerPrefs.SetInt("Medal0", 500);
         Load(3);

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class MendTests : Play
+public class HitParticleAndInputTests : Play
 {
     [Fact]
     public void ParticlesMeantForTheHitPointPlayThere()

@@ -5,10 +5,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class OtherJobTests : Play
+public class OutsideTheRoundTests : Play
 {
     [Fact]
-    public void J1_BootFadesLogoAndSplashThenMagnetLoadsGame()
+    public void BootFadesLogoAndSplashThenMagnetLoadsGame()
     {
         Load(0);
         Assert.Equal(1, Engine.ActiveScene);
@@ -30,7 +30,7 @@ public class OtherJobTests : Play
     }
 
     [Fact]
-    public void J2_InstructionFadesInAndLeavesOnTapOrAfter8s()
+    public void InstructionFadesInAndLeavesOnTapOrAfter8s()
     {
         Load(4);
         Text text = Get<Text>("InstructionText");
@@ -52,7 +52,7 @@ public class OtherJobTests : Play
     }
 
     [Fact]
-    public void J3_CardboardRigFpsLoggerAndHandDebug()
+    public void CardboardRigFpsLoggerAndHandDebug()
     {
         Load(3);
         Assert.True(Obj("CardboardRig").activeInHierarchy);
@@ -77,7 +77,7 @@ public class OtherJobTests : Play
     }
 
     [Fact]
-    public void J3_GearRigSetsLevelsAndTouchpadHelperOutlivesReload()
+    public void GearRigSetsLevelsAndTouchpadHelperOutlivesReload()
     {
         Load(3, DeviceSetup.PLATFORM.GEAR);
         Assert.True(Obj("GearRig").activeInHierarchy);
@@ -94,7 +94,7 @@ public class OtherJobTests : Play
     }
 
     [Fact]
-    public void J3_ViveRigMountsGunsInHands()
+    public void ViveRigMountsGunsInHands()
     {
         Scenes.Platform = DeviceSetup.PLATFORM.VIVE;
         Engine.LoadScene(3);
@@ -110,7 +110,7 @@ public class OtherJobTests : Play
     }
 
     [Fact]
-    public void J14_FileHighScoresKeepSortedTopTen()
+    public void FileHighScoresKeepSortedTopTen()
     {
         string file = Path.Combine(Application.persistentDataPath, "DuckpocalypseHighscores.txt");
         File.WriteAllText(file, "BOB 50\r\nAMY 700\r\nCAT 120\r\nDAN 9\r\nEVE 1000\r\nFAY 3\r\nGUS 80\r\nHAL 60\r\nIVY 5\r\nJON 400\r\nKIM 30");
@@ -124,7 +124,7 @@ public class OtherJobTests : Play
     }
 
     [Fact]
-    public void J16_ShotTvScrollsCreditsFor25sThenResets()
+    public void ShotTvScrollsCreditsFor25sThenResets()
     {
         Load(3);
         Transform noise = Obj("TvWhiteNoise").transform;
@@ -138,7 +138,7 @@ public class OtherJobTests : Play
     }
 
     [Fact]
-    public void J17_GazeAtStartPanelFillsLoaderAndLookingAwayResets()
+    public void GazeAtStartPanelFillsLoaderAndLookingAwayResets()
     {
         Load(3);
         ReticleTargetLoader loader = Get<ReticleTargetLoader>();
@@ -165,7 +165,7 @@ public class OtherJobTests : Play
     }
 
     [Fact]
-    public void J18_MaterialBlockDrawsEachObjectAndExecutionerKillsTweens()
+    public void MaterialBlockDrawsEachObjectAndExecutionerKillsTweens()
     {
         Load(3);
         Assert.Equal(2, Graphics.Draws.Count);
