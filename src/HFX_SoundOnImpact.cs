@@ -28,7 +28,7 @@ public class HFX_SoundOnImpact : HFX_AbstractEffect
 
         // The integer Random.Range excludes its upper bound. hitSounds must hold at least one
         // clip.
-        audioSource.PlayOneShot(hitSounds[Mathf.RoundToInt(Random.Range(0, hitSounds.Length))]);
+        audioSource.PlayOneShot(hitSounds[Random.Range(0, hitSounds.Length)]);
     }
 
     public override void Stop()

@@ -33,7 +33,7 @@ public class Leviathan : MonoBehaviour
     }
     private void Update()
     {
-        transform.LookAt(new Vector3(0,0,0));
+        transform.LookAt(Vector3.zero);
     }
 
 
