@@ -45,14 +45,14 @@ namespace UnityEngine
             get { return p == null ? lr : p.rotation * lr; }
             set { lr = p == null ? value : Quaternion.Inverse(p.rotation) * value; }
         }
-        public Vector3 lossyScale { get { return p == null ? ls : Mul(p.lossyScale, ls); } }
+        public Vector3 lossyScale { get { return p == null ? ls : Vector3.Scale(p.lossyScale, ls); } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 v)
         {
-            Vector3 l = lp + lr * Mul(ls, v);
+            Vector3 l = lp + lr * Vector3.Scale(ls, v);
             return p == null ? l : p.TransformPoint(l);
         }
         public Vector3 InverseTransformPoint(Vector3 v)
@@ -80,7 +80,6 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
 
-        static Vector3 Mul(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
         static Vector3 Div(Vector3 a, Vector3 b)
         {
             return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
