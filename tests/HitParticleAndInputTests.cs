@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -21,12 +19,8 @@ public class HitParticleAndInputTests : Play
     {
         Load(3);
         Do("key S", "aim Confirm", "click", "wait 2");
-        StringWriter log = new StringWriter();
-        TextWriter was = Console.Out;
-        Console.SetOut(log);
-        Do("magnet", "wait 0.2", "tap", "wait 0.2", "tap");
-        Console.SetOut(was);
-        Assert.Single(Regex.Matches(log.ToString(), "recieved request from Magnetsensor"));
+        string log = Printed(() => Do("magnet", "wait 0.2", "tap", "wait 0.2", "tap"));
+        Assert.Single(Regex.Matches(log, "recieved request from Magnetsensor"));
         Assert.Equal((2, 1), (Get<AudioSource>("LeftGun").plays, Get<AudioSource>("RightGun").plays));
     }
 }

@@ -59,16 +59,15 @@ public class OutsideTheRoundTests : Play
         Assert.False(Obj("GearRig").activeInHierarchy || Obj("ViveRig").activeInHierarchy);
         Do("wait 1");
         Assert.Matches("FPSCounterCardboard: FPS: [1-9]", Shown());
-        StringWriter log = new StringWriter();
-        TextWriter was = Console.Out;
-        Console.SetOut(log);
         int breaks = Debug.BreakRequests;
-        Do("key Space");
-        Get<DeviceSetup>("SETUP").LogStrings = false;
-        Do("key Space");
-        Console.SetOut(was);
+        string log = Printed(() =>
+        {
+            Do("key Space");
+            Get<DeviceSetup>("SETUP").LogStrings = false;
+            Do("key Space");
+        });
         Assert.Equal(breaks + 2, Debug.BreakRequests);
-        Assert.Equal("Pausing Player" + Environment.NewLine, log.ToString());
+        Assert.Equal("Pausing Player" + Environment.NewLine, log);
         Do("key G", "aim TV", "wait 1");
         Transform holder = Obj("LeftHolder").transform, target = Obj("LeftHandTarget").transform;
         Assert.True((holder.position - target.position).magnitude < 0.01f);

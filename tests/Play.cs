@@ -33,12 +33,15 @@ public abstract class Play : IDisposable
     }
 
     // What `show` prints.
-    protected static string Shown()
+    protected static string Shown() { return Printed(Commands.Show); }
+
+    // What the game prints to standard output while it plays.
+    protected static string Printed(Action play)
     {
         StringWriter o = new StringWriter();
         TextWriter was = Console.Out;
         Console.SetOut(o);
-        try { Commands.Show(); }
+        try { play(); }
         finally { Console.SetOut(was); }
         return o.ToString();
     }
